@@ -125,10 +125,9 @@ public class Loader : MonoBehaviour
     //生成的一个filterBuff预制体
     public void CreatePrefab(PlusItem item)
     {
-        // Replay copy for the results screen. The item argument is not used, so each copy rolls
-        // its own new PlusItem rather than showing the stored one.
+        // Replay copy for the results screen, showing the stored item.
         PlusState ps = Instantiate(buffPrefab, show, false).GetComponent<PlusState>();
-        ps.InitSetBuffUI(X,Y);
+        ps.InitSetBuffUI(X,Y,item);
         // Keeps at most 50 replay copies by dropping the oldest.
         if(show.childCount >= 50)
             Destroy(show.GetChild(0).gameObject);
