@@ -11,7 +11,7 @@ using Xunit;
 
 public class GameTests
 {
-    // Loads a scene as the Player builds it and runs its first frame.
+    // Loads a scene as the Player builds it: the frame that loads it, then its first frame.
     static void Load(int scene)
     {
         Scenes.Register();
