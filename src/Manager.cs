@@ -105,8 +105,7 @@ public class Manager : MonoBehaviour
     public static IEnumerator Picture2DShake(RectTransform rect, int rangeNumber = 5)
     {
         Vector2 oldPos = rect.anchoredPosition;
-        // The resting position is read before the shake, and the shake does not restore it
-        // afterwards, so the rect stays at its last jittered spot.
+        // The resting position is read before the shake and restored when it ends.
         yield return new WaitForEndOfFrame();
         float timer = 0;
         do
@@ -117,5 +116,6 @@ public class Manager : MonoBehaviour
             timer += Time.deltaTime ;
             yield return new WaitForSeconds(Time.deltaTime * 0.5f);
         } while (timer <= 0.5f); 
+        rect.anchoredPosition = oldPos;
     }
 }
