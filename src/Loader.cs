@@ -179,7 +179,7 @@ public class Loader : MonoBehaviour
         }
         // The check happens before the increase, so speed can end up a little past maxSpeed, e.g.
         // 0.49 plus a red reward's 0.03 gives 0.52.
-        speed += speed < maxSpeed ? ps.item.slusSpeed : 0;
+        speed += speed < maxSpeed ? ps.item.plusSpeed : 0;
         //根据得到的Buff更新增益状态
         Manager.Instance.AutoSetState(ps.item.isBuffPlus);
     }

@@ -15,7 +15,7 @@ public class PlusItem
     //可添加的时间
     public int plusTimeLength;
     //速度，越高越难
-    public float slusSpeed;
+    public float plusSpeed;
     //触发的加时器模式
     public bool isBuffPlus;
     public PlusItem()
@@ -37,22 +37,22 @@ public class PlusItem
             case 0:
                 //白色
                 plusTimeLength = 1;
-                slusSpeed = 0;
+                plusSpeed = 0;
                 break;
             case 1:
                 //绿色
                 plusTimeLength = 5;
-                slusSpeed = 0.0003f;
+                plusSpeed = 0.0003f;
                 break;
             case 2:
                 //黄色
                 plusTimeLength = 10;
-                slusSpeed = 0.0006f;
+                plusSpeed = 0.0006f;
                 break;
             case 3:
                 //红色
                 plusTimeLength = 100;
-                slusSpeed = 0.03f;
+                plusSpeed = 0.03f;
                 break;
             default:
                 break;

@@ -200,7 +200,7 @@ public class GameTests
         {
             PlusItem item = new PlusItem();
             seen[item.LV] = true;
-            Assert.Equal(tiers[item.LV], (item.Color, item.ShowDes, item.plusTimeLength, item.slusSpeed, item.isBuffPlus));
+            Assert.Equal(tiers[item.LV], (item.Color, item.ShowDes, item.plusTimeLength, item.plusSpeed, item.isBuffPlus));
         }
         Assert.All(seen, Assert.True);
     }
