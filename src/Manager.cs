@@ -92,9 +92,8 @@ public class Manager : MonoBehaviour
 
 
     //判断v1的各分量是否都不大于v2
-    public static bool GetVector2GreaterThanVector2( Vector2 v1,Vector2 v2)
+    public static bool IsVector2NotGreaterThanVector2( Vector2 v1,Vector2 v2)
     {
-        // Returns true when neither component of v1 is larger than v2's, despite the method name.
         // Equal vectors count as true.
         Vector2 v3 = v1 - v2;
         if (v3.x > 0 || v3.y > 0)

@@ -49,13 +49,13 @@ public class PlusState : MonoBehaviour
     public static bool ImageDithering(RectTransform rt,Vector2 CriticalValue)
     {
         bool result = false;
-        if(Manager.GetVector2GreaterThanVector2(rt.sizeDelta , CriticalValue) ==false)
+        if(Manager.IsVector2NotGreaterThanVector2(rt.sizeDelta , CriticalValue) ==false)
         {
             // Shrinks by ten times the target size per second. The final snap to CriticalValue
             // keeps it from overshooting.
             rt.sizeDelta -= CriticalValue * Time.deltaTime * 10;
         }
-        if (Manager.GetVector2GreaterThanVector2(rt.sizeDelta, CriticalValue) == true)
+        if (Manager.IsVector2NotGreaterThanVector2(rt.sizeDelta, CriticalValue) == true)
         {
             rt.sizeDelta = CriticalValue;
             AudioManager.Instance.Play(AudioManager.Instance.plusBuffAuido);
@@ -68,17 +68,17 @@ public class PlusState : MonoBehaviour
     {
         // Once the size is back at or below the original, Update does nothing, so the landing
         // sound and vibration fire only once.
-        if(Manager.GetVector2GreaterThanVector2(rect.sizeDelta , sizeDelta) == true)
+        if(Manager.IsVector2NotGreaterThanVector2(rect.sizeDelta , sizeDelta) == true)
         {
             return;
         }
-        if (Manager.GetVector2GreaterThanVector2(rect.sizeDelta, sizeDelta) == false)
+        if (Manager.IsVector2NotGreaterThanVector2(rect.sizeDelta, sizeDelta) == false)
         {
             // Shrinks by ten times the original size per second, so from 1.2 times the size it
             // takes about 0.02 seconds.
             rect.sizeDelta -= sizeDelta * Time.deltaTime * 10;
         }
-        if(Manager.GetVector2GreaterThanVector2(rect.sizeDelta, sizeDelta) == true)
+        if(Manager.IsVector2NotGreaterThanVector2(rect.sizeDelta, sizeDelta) == true)
         {
             rect.sizeDelta = sizeDelta;
             StartCoroutine(Manager.Picture2DShake(rect, 5));
