@@ -95,7 +95,7 @@ public class PlusState : MonoBehaviour
     //Buff在周围随机生成
     public int InitSetBuffUI(float X,float Y)
     {
-        AutoSize(X,Y);
+        RandomPosition(X,Y);
         text.text = item.ShowDes;
         img.color = item.Color;
         return item.LV;
@@ -103,13 +103,13 @@ public class PlusState : MonoBehaviour
     //展示用
     public int InitSetBuffUI(float X, float Y,PlusItem tempItem)
     {
-        AutoSize(X, Y);
+        RandomPosition(X, Y);
         text.text = tempItem.ShowDes;
         img.color = tempItem.Color;
         return tempItem.LV;
     }
     //传进来父节点X、Y大小的1/2值，在这一范围内随机设置该图片的位置
-    void AutoSize(float X, float Y)
+    void RandomPosition(float X, float Y)
     {
         // Keeps the whole rect inside the parent, assuming its anchor is centred. If the prefab is
         // wider than the parent, the range is inverted.
