@@ -38,8 +38,8 @@ public class Settlement : MonoBehaviour
         int greenNum = int.Parse(Manager.Instance.loader.greenCount.text);
         int yellowNum = int.Parse(Manager.Instance.loader.yellowCount.text);
         int redNum = int.Parse(Manager.Instance.loader.redCount.text);
-        // sun is the total number of rewards across all tiers.
-        int sun = whiteNum + greenNum + yellowNum + redNum;
+        // sum is the total number of rewards across all tiers.
+        int sum = whiteNum + greenNum + yellowNum + redNum;
 
         //下面的i从0到最终值的赋值动画，遍历条上面的总数
         for (int i = 0;i<=whiteNum; i++)
@@ -62,7 +62,7 @@ public class Settlement : MonoBehaviour
             red.text = i.ToString("D4");
             yield return new WaitForFixedUpdate();
         }
-        for (int i = 0; i <= sun; i++)
+        for (int i = 0; i <= sum; i++)
         {
             sunCount.text = i.ToString("D4");
             yield return new WaitForFixedUpdate();
